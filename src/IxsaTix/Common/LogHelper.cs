@@ -1,0 +1,58 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace IxsaTix.Common
+{
+	/// <summary>
+	/// Process-wide error log, reached through LogHelperInstance.
+	/// </summary>
+	public class LogHelper
+	{
+		private static LogHelper instance;
+
+		private static object syncRoot;
+
+		public static LogHelper LogHelperInstance
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				// Double-checked lock: the outer test skips locking once created, the inner test
+				// stops two threads that both saw null from each creating one.
+				if (instance == null)
+				{
+					lock (syncRoot)
+					{
+						if (instance == null)
+						{
+							instance = new LogHelper();
+						}
+					}
+				}
+				return instance;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void WriteError(Exception ex)
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void WriteError(string message)
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public LogHelper()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static LogHelper()
+		{
+			// syncRoot must exist before the first lock, so the static constructor creates it.
+			syncRoot = new object();
+		}
+	}
+}
