@@ -1,9 +1,11 @@
 namespace Launcher;
 
+using Configuration;
 using IxsaTix;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -24,11 +26,35 @@ internal static class Program
     [MethodImpl(MethodImplOptions.NoInlining)]
     private static void ActivateInstance(Process process)
     {
+        // 1 is SW_SHOWNORMAL.
+        ShowWindowAsync(process.MainWindowHandle, 1);
+        SetForegroundWindow(process.MainWindowHandle);
     }
 
+    /// <summary>
+    /// Another running process of this program, else null: one that has loaded a module of this
+    /// process's main module name. No paths are compared, and no process names: under Mono another
+    /// process's name and main module are the mono binary's, though its modules hold the program.
+    /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     private static Process FindRunningInstance()
     {
+        Process current = Process.GetCurrentProcess();
+        string name = current.MainModule.ModuleName;
+        foreach (Process process in Process.GetProcesses())
+        {
+            try
+            {
+                if (process.Id != current.Id && process.Modules.Cast<ProcessModule>().Any(module => module.ModuleName == name))
+                {
+                    return process;
+                }
+            }
+            catch (Exception)
+            {
+                // A process whose modules this user may not read is not this program's.
+            }
+        }
         return null;
     }
 
@@ -53,6 +79,7 @@ internal static class Program
         {
             Directory.CreateDirectory(folder);
         }
+        AppConfig.LabelBaseFolder = folder;
 
         Application.EnableVisualStyles();
         // Must run before any window is created, or Windows Forms throws.

@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using System.Runtime.CompilerServices;
 
 namespace IxsaTix.Common
 {
 	/// <summary>
-	/// Process-wide error log, reached through LogHelperInstance.
+	/// Process-wide error log, reached through LogHelperInstance: one line an error, with its time,
+	/// appended to error.log in the program's folder.
 	/// </summary>
 	public class LogHelper
 	{
@@ -36,11 +38,16 @@ namespace IxsaTix.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteError(Exception ex)
 		{
+			WriteError(ex.ToString());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteError(string message)
 		{
+			lock (syncRoot)
+			{
+				File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "error.log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss ") + message + Environment.NewLine);
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

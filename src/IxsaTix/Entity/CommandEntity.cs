@@ -1,4 +1,3 @@
-using SyneliaControls;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

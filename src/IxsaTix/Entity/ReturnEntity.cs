@@ -1,4 +1,3 @@
-using SyneliaControls;
 using System.Runtime.CompilerServices;
 
 namespace IxsaTix.Entity
