@@ -226,7 +226,7 @@ public class frmMain : Form
         this.label5.AutoSize = true;
         this.label5.Location = new Point(90, 104);
         this.label5.Name = "label5";
-        this.label5.Text = "one text file a label, in the label folder";
+        this.label5.Text = "one text file per label, in the label folder";
         this.label6.AutoSize = true;
         this.label6.Location = new Point(12, 128);
         this.label6.Name = "label6";

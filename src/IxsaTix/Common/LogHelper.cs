@@ -5,8 +5,8 @@ using System.Runtime.CompilerServices;
 namespace IxsaTix.Common
 {
 	/// <summary>
-	/// Process-wide error log, reached through LogHelperInstance: one line an error, with its time,
-	/// appended to error.log in the program's folder.
+	/// Process-wide error log, reached through LogHelperInstance: each error is appended, after its
+	/// time, to error.log in the program's folder.
 	/// </summary>
 	public class LogHelper
 	{
