@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Form that loads a label template, fills it with data, then prints or previews it. A template
-/// is a text file in AppConfig.LabelBaseFolder: one label line a line, {Column} standing for the
+/// is a text file in AppConfig.LabelBaseFolder: each line a line of the label, {Column} standing for the
 /// row's value of that column.
 /// </summary>
 public class frmLabel : Form
@@ -63,7 +63,7 @@ public class frmLabel : Form
     }
 
     /// <summary>
-    /// Prints one page a row, on the default printer when no printer is named.
+    /// Prints one page per row, on the default printer when no printer is named.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void PrintLabel(int copies)
