@@ -68,7 +68,7 @@ internal class PrintWebSocketService
         {
             socket.Close();
         }
-        this.server?.Dispose();
+        this.server.Dispose();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
