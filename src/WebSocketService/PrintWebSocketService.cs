@@ -24,11 +24,11 @@ internal class PrintWebSocketService
     /// one.
     /// </summary>
     private bool isLabelFormReady;
-    private Fleck.WebSocketServer server;
+    private WebSocketServer server;
     /// <summary>
     /// Holds commands in order, so each job runs only after the one before it finishes.
     /// </summary>
-    private Queue<PrintWebSocketService.QueuedCommand> commandQueue;
+    private Queue<QueuedCommand> commandQueue;
     /// <summary>
     /// Connections currently open, tracked by the service.
     /// </summary>
@@ -39,7 +39,7 @@ internal class PrintWebSocketService
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PrintWebSocketService()
     {
-        this.commandQueue = new Queue<PrintWebSocketService.QueuedCommand>();
+        this.commandQueue = new Queue<QueuedCommand>();
         this.connections = new List<IWebSocketConnection>();
     }
 
@@ -47,7 +47,7 @@ internal class PrintWebSocketService
     public void Start(int port = 10606)
     {
         AppConfig.BaseURL = "ws://0.0.0.0:" + port;
-        this.server = new Fleck.WebSocketServer(AppConfig.BaseURL);
+        this.server = new WebSocketServer(AppConfig.BaseURL);
         this.server.Start(socket =>
         {
             socket.OnOpen = () => { lock (this.connections) this.connections.Add(socket); };
