@@ -172,8 +172,7 @@ internal class PrintWebSocketService
     {
       if (!this.isLabelFormReady)
       {
-        frmLabel frmReport = new frmLabel();
-        this.RunLabelForm(frmReport);
+        this.RunLabelForm(new frmLabel());
       }
       return this.labelForm;
     }
