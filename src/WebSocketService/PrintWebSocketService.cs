@@ -134,7 +134,7 @@ internal class PrintWebSocketService
         frmLabel form = this.GetLabelForm();
         form.InitLabel(command.LabelFile, command.PrinterName, this.BuildDataTable(command));
         form.PrintLabel(command.PrintCopy);
-        socket.Send(JsonConvert.SerializeObject(new ReturnEntity { CMD = ConstCommand.PRINT, HAS_ERR = false }));
+        socket.Send(JsonConvert.SerializeObject(new ReturnEntity { CMD = ConstCommand.PRINT }));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
